@@ -25,16 +25,14 @@ public class Detecting : MonoBehaviour
     public void Looking(){
         if(detected){
             Vector2 direction = (Vector2)target.transform.position - (Vector2)transform.position;
-            // The mask 1<<3 keeps only layer 3 hits, so the layer 6 check below passes only if
-            // those layers match.
-            RaycastHit2D hit = Physics2D.Raycast(transform.position, direction, 6, (1<<3));
+            // The mask 1<<6 keeps only hits on the player's layer 6.
+            RaycastHit2D hit = Physics2D.Raycast(transform.position, direction, 6, (1<<6));
             Debug.DrawRay(transform.position, direction, Color.blue, 6);
             Debug.Log(hit.collider);
             if(hit.collider != null && hit.collider.gameObject.layer == 6){
                 behaviors.Spotted();
-                // The second argument is the player's world position used as a direction, so
-                // attack range is measured along that vector.
-                hit = Physics2D.Raycast(transform.position, target.transform.position, behaviors.attackDist);
+                // Attack range is measured along the direction to the player.
+                hit = Physics2D.Raycast(transform.position, direction, behaviors.attackDist);
                 checkAttack(hit);
             }
             else{
