@@ -28,8 +28,6 @@ namespace UnityEngine.Audio
             return true;
         }
 
-        public bool GetFloat(string name, out float value) => floats.TryGetValue(name, out value);
-
         public override string ToString() => name + " " + string.Join(", ", floats.Select(f => f.Key + " " + f.Value));
     }
 }

@@ -86,8 +86,7 @@ public class WorldTests : GameTest
         Assert.False(music.melodyRising);
 
         Step("Audio.SetVolume(-20)");
-        music.melodyMix.GetFloat("MasterVolume", out float volume);
-        Assert.Equal(-20, volume);
+        Assert.Equal("melody MasterVolume -20", music.melodyMix.ToString());
 
         Program.Start(1);
         Step("", 20);
