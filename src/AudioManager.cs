@@ -124,7 +124,7 @@ public class AudioManager : MonoBehaviour
 
             if (GameManager.hellState)
             {
-                chainSfx[(int)Mathf.Floor(Random.value * chainSfx.Length)].Play();
+                chainSfx[Random.Range(0, chainSfx.Length)].Play();
             }
         }
     }

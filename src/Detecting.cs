@@ -3,17 +3,13 @@ using UnityEngine;
 public class Detecting : MonoBehaviour
 {
     MinionBehaviors behaviors;
-
-    /// <summary>
-    /// This lookup runs during construction, before the scene is ready, so the player is reliably
-    /// known only after a layer 6 trigger enters.
-    /// </summary>
-    GameObject target = GameObject.Find("PlayerChar");
+    GameObject target;
     bool detected = false;
     // Start is called before the first frame update
     void Start()
     {
         behaviors = GetComponentInParent<MinionBehaviors>();
+        target = GameObject.Find("PlayerChar");
     }
 
     // Update is called once per frame

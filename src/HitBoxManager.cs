@@ -38,20 +38,19 @@ public class HitBoxManager : MonoBehaviour
     }
     void HBJump(int num)
     {
-        int layerMask = 6;
+        int layerMask = 1 << 6;
+        // Switched on before the query, since a disabled collider reports empty bounds.
+        FKHBJump[num].enabled = true;
+        DefaultHB.enabled = false;
 
-        // Runs the the Physics.OverlapBox
-        Collider[] hitColliders = Physics.OverlapBox(FKHBJump[num].bounds.center, 2 * FKHBJump[num].bounds.extents, FKHBJump[num].transform.rotation, layerMask);
+        // Runs the the Physics2D.OverlapBoxAll
+        Collider2D[] hitColliders = Physics2D.OverlapBoxAll(FKHBJump[num].bounds.center, 2 * FKHBJump[num].bounds.extents, 0, layerMask);
         foreach (var hitCollider in hitColliders)
         {
             // this is the part that would actually perform damage
             hitCollider.gameObject.GetComponent<PlayerInput>().HitPlayer(FKHBJump[num].transform.position);
             Debug.Log(hitCollider.gameObject.name);
         }
-        // The jump box is switched on only after the query, so this call does not depend on the
-        // box being enabled.
-        FKHBJump[num].enabled = true;
-        DefaultHB.enabled = false;
 
     }
     /// <summary>
@@ -219,8 +218,8 @@ public class HitBoxManager : MonoBehaviour
         Defend.enabled = true;
         FKHBDefend.enabled = true;
         DefaultHB.enabled = false;
-        Collider2D[] colliders = Physics2D.OverlapBoxAll(Defend.bounds.center, Defend.bounds.extents, 0); // check for all overlapping colliders idk how it works
-        Collider2D[] colliderss = Physics2D.OverlapBoxAll(FKHBDefend.bounds.center, FKHBDefend.bounds.extents, 0); // check for all overlapping colliders idk how it works
+        Collider2D[] colliders = Physics2D.OverlapBoxAll(Defend.bounds.center, 2 * Defend.bounds.extents, 0); // check for all overlapping colliders idk how it works
+        Collider2D[] colliderss = Physics2D.OverlapBoxAll(FKHBDefend.bounds.center, 2 * FKHBDefend.bounds.extents, 0); // check for all overlapping colliders idk how it works
 
         foreach (Collider2D col in colliders) // iterate through colliders
         {

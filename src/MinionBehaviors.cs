@@ -28,9 +28,8 @@ public abstract class MinionBehaviors : MonoBehaviour
         // this x.
         float dir = xDirection / Mathf.Abs(xDirection);
 
-        // Only a left-facing sprite is flipped to face right; a right-facing one is never flipped
-        // back.
-        if(transform.localScale.x < 0 && dir > 0){
+        // Flips the sprite when it faces away from the player.
+        if((transform.localScale.x < 0 && dir > 0) || (transform.localScale.x > 0 && dir < 0)){
             transform.localScale = new Vector2(-transform.localScale.x, transform.localScale.y);
         }
     }

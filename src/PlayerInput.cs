@@ -13,6 +13,7 @@ public class PlayerInput : MonoBehaviour
     public int potions = 3;
     public GameObject gameAudio;
     public float moveSpeed = 10f;
+    float runSpeed;
     public float jumpSpeed = 8f;
     public float dashSpeed = 0.1f;
     public GameObject GM;
@@ -44,6 +45,7 @@ public class PlayerInput : MonoBehaviour
         playerAnims = GetComponent<Animator>();
         rb = GetComponent<Rigidbody2D>();
         hp = maxHP;
+        runSpeed = moveSpeed;
         dashCool = 0;
         buffer = 0;
 
@@ -105,9 +107,8 @@ public class PlayerInput : MonoBehaviour
     public void HitPlayer(Vector2 pos)
     {
         float xDif = pos.x - transform.position.x;
-        // Pushes away from the hit source; if the source's x equals the player's, the sign is 0/0
-        // and becomes NaN.
-        float forceSign = -xDif / Mathf.Abs(xDif);
+        // Pushes away from the hit source, to the right when it shares the player's x.
+        float forceSign = xDif > 0 ? -1 : 1;
         Vector2 force = new Vector2(forceSign*8, 0);
         hp = hp - 1;
         rb.AddForce(force, ForceMode2D.Impulse);
@@ -170,8 +171,7 @@ public class PlayerInput : MonoBehaviour
     {
         healing = false;
         playerAnims.SetBool("Healing", healing);
-        // Puts back a fixed 10 rather than the previous moveSpeed.
-        moveSpeed = 10f;
+        moveSpeed = runSpeed;
         // Heals one point up to maxHP, but a potion is used up even at full hp.
         if (hp < maxHP && hp > 0)
         {

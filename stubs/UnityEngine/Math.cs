@@ -42,11 +42,6 @@ namespace UnityEngine
         public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
-    public struct Quaternion
-    {
-        public static Quaternion identity => new Quaternion();
-    }
-
     public struct Bounds
     {
         public Vector3 center;

@@ -31,6 +31,7 @@ namespace UnityEngine
         public readonly Transform transform;
         internal readonly List<Component> components = new List<Component>();
         bool active = true;
+        static bool constructing;
 
         public GameObject(string name)
         {
@@ -45,7 +46,12 @@ namespace UnityEngine
         public void SetActive(bool value) => active = value;
         public bool CompareTag(string tag) => this.tag == tag;
 
-        public static GameObject Find(string name) => PlayerLoop.objects.Find(o => o.name == name && o.activeInHierarchy);
+        /// <summary>
+        /// As in the engine, not allowed in a script's constructor or field initializer.
+        /// </summary>
+        public static GameObject Find(string name) => constructing
+            ? throw new System.InvalidOperationException("Find is not allowed in a MonoBehaviour constructor; call it in Awake or Start")
+            : PlayerLoop.objects.Find(o => o.name == name && o.activeInHierarchy);
 
         public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
@@ -65,7 +71,16 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            var component = new T { gameObject = this, name = name };
+            T component;
+            try
+            {
+                constructing = true;
+                component = new T { gameObject = this, name = name };
+            }
+            finally
+            {
+                constructing = false;
+            }
             components.Add(component);
             if (component is MonoBehaviour script && activeInHierarchy)
             {
@@ -115,7 +130,6 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
-        public Quaternion rotation => Quaternion.identity;
         internal Vector3 lossyScale => parent == null ? localScale : Scale(parent.lossyScale, localScale);
 
         public Vector3 position

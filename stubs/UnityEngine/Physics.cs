@@ -30,6 +30,10 @@ namespace UnityEngine
         {
             get
             {
+                if (!enabled || !gameObject.activeInHierarchy)
+                {
+                    return new Bounds();
+                }
                 Vector3 p = transform.position, s = transform.lossyScale;
                 return new Bounds
                 {
@@ -40,21 +44,11 @@ namespace UnityEngine
         }
     }
 
-    public class Collider : Component { }
-
     public class Collision2D { }
 
     public struct RaycastHit2D
     {
         public Collider2D collider;
-    }
-
-    public static class Physics
-    {
-        /// <summary>
-        /// A 2D scene holds no 3D colliders, so this finds none.
-        /// </summary>
-        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation, int layerMask) => new Collider[0];
     }
 
     public static class Physics2D
@@ -103,8 +97,8 @@ namespace UnityEngine
             return near <= far;
         }
 
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle) =>
-            Colliders().Where(c => Overlap(c.bounds, point, size * 0.5f)).ToArray();
+        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = ~(1 << 2)) =>
+            Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && Overlap(c.bounds, point, size * 0.5f)).ToArray();
 
         /// <summary>
         /// Moves the bodies, lands them on solid boxes, then sends the trigger messages.

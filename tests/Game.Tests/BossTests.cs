@@ -108,7 +108,7 @@ public class BossTests : GameTest
         Hits("FK.FSHB(1) FK.DeactiveFSHB(1)", 1, false);
         Hits("FK.FSFKHB(2) FK.DeactiveFSFKHB(2)", 1, false);
         Hits("FK.DefendHB FK.DeactiveDefendHB", 1, true);
-        Hits("FK.HBJump(0)", 0, false);
+        Hits("FK.HBJump(0)", 1, false);
         Assert.True(defaultBox.enabled);
 
         Place("PlayerChar", 0);
@@ -119,5 +119,14 @@ public class BossTests : GameTest
         Step("FK.Attack1HB");
         Step("FK.DeactiveAttack1HB FK.Attack1HB");
         Assert.Equal(5, Player.hp);
+
+        Get<Rigidbody2D>("PlayerChar").velocity = new Vector2();
+        Place("PlayerChar", 8);
+        Step("PlayerChar.ResetHurt FK.DeactiveAttack1HB PlayerChar.Attack(0)");
+        GameObject.Find("FK").SendMessage("DefendHB");
+        Assert.True(Param("FK", "Hit"));
+        Place("PlayerChar", 9);
+        Step("FK.DefendHB");
+        Assert.Equal(4, Player.hp);
     }
 }

@@ -12,6 +12,13 @@ public class MinionTests : GameTest
         Assert.True(Param("Minion", "attack"));
         Step("Minion.MoveTo");
         Assert.Equal(5, Get<Rigidbody2D>("Minion").velocity.x);
+
+        Place("PlayerChar", -12);
+        Step("Minion.Turn");
+        Assert.Equal(-1, Of("Minion").localScale.x);
+        Place("PlayerChar", 0);
+        Step("Minion.Turn");
+        Assert.Equal(1, Of("Minion").localScale.x);
     }
 
     [Fact]
