@@ -30,7 +30,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!enabled || !gameObject.activeInHierarchy)
+                if (!enabled)
                 {
                     return new Bounds();
                 }
